@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using GTA;
+using GTA.Math;
 using GTA.Native;
 using System.Media;
 using NativeUI;

@@ -63,18 +63,50 @@ namespace DuffelBagDeliveryBusiness.Tests
         }
 
         /// <summary>
-        /// Ticks until the screen shows the text; sounds load in the background, so a stage that waits for one goes on
-        /// a few frames later, in real time.
+        /// Ticks until the screen shows the text, a frame's time apart: sounds load in the background, so a stage that
+        /// waits for one goes on a few frames later, in real time.
         /// </summary>
         protected string TickUntil(string text)
         {
             string seen = "";
-            for (int i = 0; i < 2000 && !seen.Contains(text); i++)
+            for (int i = 0; i < 300 && !seen.Contains(text); i++)
             {
                 seen += Run("tick");
-                Thread.Sleep(1);
+                Thread.Sleep(16);
             }
             return seen;
+        }
+
+        /// <summary>The game ends and starts again from what it saved.</summary>
+        protected string Restart()
+        {
+            Host.Command("quit");
+            Host.Start();
+            return Take();
+        }
+
+        /// <summary>Sits at the computer and enters it, until its menu shows.</summary>
+        protected string UseComputer()
+        {
+            return Run("tick", "at 907.9669 -3207.563 -97.18796", "tick", "press Context", "tick", "press Attack", "tick 4");
+        }
+
+        /// <summary>Moves the open menu's selection to each item in turn and accepts it.</summary>
+        protected string Select(string shown, params string[] items)
+        {
+            foreach (string item in items)
+            {
+                string[] menu = shown.Substring(shown.LastIndexOf("menu: ")).Split('\n');
+                int from = Array.FindIndex(menu, line => line.StartsWith("> "));
+                int to = Array.FindIndex(menu, line => line.Substring(System.Math.Min(2, line.Length)) == item);
+                Xunit.Assert.True(to > 0, item + " is not in the menu: " + string.Join("|", menu));
+                for (int i = from; i < to; i++)
+                {
+                    shown += Run("press FrontendDown", "tick");
+                }
+                shown += Run("press FrontendAccept", "tick", "tick");
+            }
+            return shown;
         }
 
         string Take()

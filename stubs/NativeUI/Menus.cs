@@ -27,6 +27,7 @@ namespace NativeUI
     {
         readonly List<UIMenuItem> items = new List<UIMenuItem>();
         int selected;
+        bool visible;
         bool shown;
         internal UIMenu Parent;
 
@@ -38,7 +39,16 @@ namespace NativeUI
 
         public string Title { get; set; }
         public string Subtitle { get; set; }
-        public bool Visible { get; set; }
+        /// <summary>Open; a menu that closes shows again when it next opens.</summary>
+        public bool Visible
+        {
+            get { return visible; }
+            set
+            {
+                visible = value;
+                shown &= value;
+            }
+        }
 
         public event ItemSelectEvent OnItemSelect;
 
@@ -56,31 +66,26 @@ namespace NativeUI
         /// <summary>Shows the menu when it opens or its selection moves, and takes its input.</summary>
         internal void Process()
         {
+            if (!shown)
+            {
+                Show();
+            }
             if (items.Count > 0 && Game.IsControlJustPressed(2, GTA.Control.FrontendUp))
             {
                 selected = (selected + items.Count - 1) % items.Count;
-                shown = false;
+                Show();
             }
             else if (items.Count > 0 && Game.IsControlJustPressed(2, GTA.Control.FrontendDown))
             {
                 selected = (selected + 1) % items.Count;
-                shown = false;
-            }
-            if (!shown)
-            {
-                Host.Out.WriteLine("menu: " + Title + " - " + Subtitle);
-                for (int i = 0; i < items.Count; i++)
-                {
-                    Host.Out.WriteLine((i == selected ? "> " : "  ") + items[i].Text);
-                }
-                shown = true;
+                Show();
             }
             if (items.Count > 0 && Game.IsControlJustPressed(2, GTA.Control.FrontendAccept))
             {
                 UIMenuItem item = items[selected];
                 if (item.Child != null)
                 {
-                    Close();
+                    Visible = false;
                     item.Child.Visible = true;
                 }
                 else if (OnItemSelect != null)
@@ -90,7 +95,7 @@ namespace NativeUI
             }
             else if (Game.IsControlJustPressed(2, GTA.Control.FrontendCancel))
             {
-                Close();
+                Visible = false;
                 if (Parent != null)
                 {
                     Parent.Visible = true;
@@ -98,10 +103,14 @@ namespace NativeUI
             }
         }
 
-        internal void Close()
+        void Show()
         {
-            Visible = false;
-            shown = false;
+            Host.Out.WriteLine("menu: " + Title + " - " + Subtitle);
+            for (int i = 0; i < items.Count; i++)
+            {
+                Host.Out.WriteLine((i == selected ? "> " : "  ") + items[i].Text);
+            }
+            shown = true;
         }
     }
 
@@ -143,7 +152,7 @@ namespace NativeUI
         {
             foreach (UIMenu menu in menus)
             {
-                menu.Close();
+                menu.Visible = false;
             }
         }
     }

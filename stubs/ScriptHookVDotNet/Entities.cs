@@ -253,7 +253,7 @@ namespace GTA
             this.position = position;
         }
 
-        public BlipSprite Sprite { get; set; }
+        public BlipSprite Sprite { get; set; } = BlipSprite.Standard;
         public BlipColor Color { get; set; }
         public string Name { get; set; }
         public int Alpha { get; set; } = 255;

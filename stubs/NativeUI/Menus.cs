@@ -12,12 +12,12 @@ namespace NativeUI
 
     public class UIMenuItem
     {
+        internal readonly string Text;
+
         public UIMenuItem(string text)
         {
             Text = text;
         }
-
-        public string Text { get; set; }
 
         /// <summary>The menu this item opens, if any.</summary>
         internal UIMenu Child;
@@ -31,14 +31,14 @@ namespace NativeUI
         bool shown;
         internal UIMenu Parent;
 
+        internal readonly string Title;
+        readonly string subtitle;
+
         public UIMenu(string title, string subtitle)
         {
             Title = title;
-            Subtitle = subtitle;
+            this.subtitle = subtitle;
         }
-
-        public string Title { get; set; }
-        public string Subtitle { get; set; }
         /// <summary>Open; a menu that closes shows again when it next opens.</summary>
         public bool Visible
         {
@@ -105,7 +105,7 @@ namespace NativeUI
 
         void Show()
         {
-            Host.Out.WriteLine("menu: " + Title + " - " + Subtitle);
+            Host.Out.WriteLine("menu: " + Title + " - " + subtitle);
             for (int i = 0; i < items.Count; i++)
             {
                 Host.Out.WriteLine((i == selected ? "> " : "  ") + items[i].Text);
@@ -174,8 +174,7 @@ namespace NativeUI
         public enum Alignment
         {
             Left,
-            Centered,
-            Right
+            Centered
         }
 
         readonly UIText text;

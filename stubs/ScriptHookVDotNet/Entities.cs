@@ -341,9 +341,8 @@ namespace GTA
             get { return IsValid; }
         }
 
-        public bool Request(int timeout)
+        public void Request(int timeout)
         {
-            return IsLoaded;
         }
 
         public void MarkAsNoLongerNeeded()

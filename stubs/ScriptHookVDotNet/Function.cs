@@ -16,7 +16,6 @@ namespace GTA.Native
         }
 
         public static implicit operator InputArgument(int value) { return new InputArgument(value); }
-        public static implicit operator InputArgument(uint value) { return new InputArgument((int)value); }
         public static implicit operator InputArgument(float value) { return new InputArgument(value); }
         public static implicit operator InputArgument(bool value) { return new InputArgument(value); }
         public static implicit operator InputArgument(string value) { return new InputArgument(value); }

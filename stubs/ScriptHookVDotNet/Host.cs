@@ -67,7 +67,7 @@ namespace GTA
         }
 
         /// <summary>A line on the screen; one equal to the last of its kind is not shown again.</summary>
-        public static void Print(string kind, string text)
+        internal static void Print(string kind, string text)
         {
             string last;
             if (lastLines.TryGetValue(kind, out last) && last == text)

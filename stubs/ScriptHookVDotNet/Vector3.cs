@@ -23,12 +23,8 @@ namespace GTA.Math
 
         public float DistanceTo(Vector3 position)
         {
-            return (this - position).Length();
-        }
-
-        public float Length()
-        {
-            return (float)System.Math.Sqrt(X * X + Y * Y + Z * Z);
+            Vector3 d = this - position;
+            return (float)System.Math.Sqrt(d.X * d.X + d.Y * d.Y + d.Z * d.Z);
         }
 
         /// <summary>A point at the given distance from this one, in a random direction on the ground plane.</summary>

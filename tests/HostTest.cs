@@ -19,10 +19,10 @@ namespace DuffelBagDeliveryBusiness.Tests
             return typeof(HostTest).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == key).Value;
         }
 
-        protected string Folder;
+        string Folder;
         StringWriter screen = new StringWriter();
 
-        protected string IniPath
+        string IniPath
         {
             get { return Path.Combine(Folder, "scripts", "DuffelBagDeliveryBusiness.ini"); }
         }

@@ -87,9 +87,9 @@ namespace DuffelBagDeliveryBusiness
                         DisplayHelpText("Press ~INPUT_CONTEXT~ to Purchase The Caddy ~g~$25000~w~");
                     }
                     
-                    if (Game.IsControlJustPressed(2, GTA.Control.Context))
+                    if (Game.IsControlJustPressed(2, GTA.Control.Context) && Game.Player.Money >= 25000)
                     {
-                        // The price is deducted without checking the balance. The fade and
+                        // The price is deducted only when the player can pay it. The fade and
                         // 3-second waits hide the caddy spawning.
                         Game.Player.Money -= 25000;
                         Game.Player.Character.FreezePosition = true;
@@ -139,7 +139,7 @@ namespace DuffelBagDeliveryBusiness
                         DisplayHelpText("Press ~INPUT_CONTEXT~ to Purchase The BedRoom Expansion ~g~$150000~w~");
                     }
 
-                    if (Game.IsControlJustPressed(2, GTA.Control.Context))
+                    if (Game.IsControlJustPressed(2, GTA.Control.Context) && Game.Player.Money >= 150000)
                     {
                         Game.Player.Money -= 150000;
                         Game.Player.Character.FreezePosition = true;
@@ -335,10 +335,10 @@ namespace DuffelBagDeliveryBusiness
             switch (BunkerDoorScenePlayer)
             {
                 case 1:
-                    Camera RoomSecDooropen = World.CreateCamera(new Vector3(-3185.037f, 1374.351f, 17.60168f), new Vector3(9.585561f, 0f, -86.75928f + 360f), 50f);
-                    World.RenderingCamera = RoomSecDooropen;
                     if (!PlayersPositionSet)
                     {
+                        Camera RoomSecDooropen = World.CreateCamera(new Vector3(-3185.037f, 1374.351f, 17.60168f), new Vector3(9.585561f, 0f, -86.75928f + 360f), 50f);
+                        World.RenderingCamera = RoomSecDooropen;
                         Function.Call(Hash.DISPLAY_RADAR, false);
                         Function.Call(Hash.DISPLAY_HUD, false);
                         Game.Player.Character.Position = new Vector3(-3175.655f, 1375.028f, 19.33116f);
@@ -398,12 +398,12 @@ namespace DuffelBagDeliveryBusiness
             switch (BunkerDoorSceneVehicle)
             {
                 case 1:
-                    Camera VehicleBunkerDoor = World.CreateCamera(new Vector3(-3185.037f, 1374.351f, 17.60168f), new Vector3(9.585561f, 0f, -86.75928f + 360f), 50f);
-                    World.RenderingCamera = VehicleBunkerDoor;
                     // The vehicle version only sets the position when the player is in a vehicle.
                     // Otherwise the door animates without moving the player.
                     if (!PlayersPositionSet && Game.Player.Character.CurrentVehicle != null)
                     {
+                        Camera VehicleBunkerDoor = World.CreateCamera(new Vector3(-3185.037f, 1374.351f, 17.60168f), new Vector3(9.585561f, 0f, -86.75928f + 360f), 50f);
+                        World.RenderingCamera = VehicleBunkerDoor;
                         Function.Call(Hash.DISPLAY_RADAR, false);
                         Function.Call(Hash.DISPLAY_HUD, false);
                         Game.Player.Character.CurrentVehicle.Position = new Vector3(-3175.655f, 1375.028f, 19.33116f);
@@ -686,7 +686,7 @@ namespace DuffelBagDeliveryBusiness
             }
 
             // Cutscene cases 1 and 3 reset cutsceneswitch to -1 after a single pass, even if the
-            // cutscene had not loaded yet. Case 2 leaves it set, so it keeps retrying each tick.
+            // cutscene had not loaded yet. Case 2 keeps retrying each tick until its sale is done.
             switch (cutsceneswitch)
             {
                 case 1:
@@ -922,6 +922,7 @@ namespace DuffelBagDeliveryBusiness
                                         Function.Call(Hash.STOP_CUTSCENE, true);
                                     }
                                 }
+                                cutsceneswitch = -1;
                             }
                         }
                     break;
@@ -1045,9 +1046,8 @@ namespace DuffelBagDeliveryBusiness
                                 DisplayHelpText("Press ~INPUT_CONTEXT~ to ~g~Purchase~w~ The ~b~Bunker~w~ (~g~$546,754~w~)");
                             }
 
-                            if (Game.IsControlJustPressed(2, GTA.Control.Context))
+                            if (Game.IsControlJustPressed(2, GTA.Control.Context) && Game.Player.Money >= 546754)
                             {
-                                // Money is deducted without checking the balance first.
                                 Game.Player.Money -= 546754;
                                 Function.Call(Hash.CLEAR_ALL_HELP_MESSAGES);
                                 BusinessBought = true;
@@ -1615,7 +1615,7 @@ namespace DuffelBagDeliveryBusiness
                             Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, TimeTableSteal, LoadDict("anim@heists@prison_heiststation@"), "pickup_bus_schedule", 12000f, -2f, 128, 0, 1148846080, 0);
                             Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Game.Player.Character, TimeTableSteal, "pickup_bus_schedule", LoadDict("anim@heists@prison_heiststation@"), 12000f, -2f, -2f, Game.Player.Character.Heading, 1148846080, 0);
                             Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, timetable, Game.Player.Character, Game.Player.Character.GetBoneIndex(Bone.PH_R_Hand), 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 2, true);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, timetable, "pickup_bus_schedule_schedule", LoadDict("anim@heists@prison_heiststation@"), 1000f, 1, 1, 1, 0, false);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, timetable, TimeTableSteal, "pickup_bus_schedule_schedule", LoadDict("anim@heists@prison_heiststation@"), 1000f, -1f, 0, 1148846080);
                             Function.Call(Hash.CLEAR_ALL_HELP_MESSAGES);
 
                             Wait(4000);
@@ -1792,8 +1792,7 @@ namespace DuffelBagDeliveryBusiness
                     }
                     UI.ShowSubtitle("Stop The ~r~Duffel Bag Thief~w~ And Get The ~g~Duffel Bag Back~w~");
                     // The pickup is dropped where the bike is once the rider is no longer on it.
-                    // If Driver is null this access throws.
-                    if (DuffelBagThief != null && DuffelBagThief.Driver.CurrentVehicle != DuffelBagThief)
+                    if (DuffelBagThief != null && (DuffelBagThief.Driver == null || DuffelBagThief.Driver.CurrentVehicle != DuffelBagThief))
                     {
                         AlexVL_DIX3.Play();
                         VoiceLineIsPlaying = false;
@@ -1845,7 +1844,7 @@ namespace DuffelBagDeliveryBusiness
                         SupplyCrate.HasCollision = false;
                         // The crate is attached to the van with no collision so it rides along
                         // without affecting how the van handles.
-                        Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, SupplyCrate, DeliveryVehicle01, DeliveryVehicle01, 0f, -1f, 0f, 0f, 0f, 0f, false, false, false, false, 2, true);
+                        Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, SupplyCrate, DeliveryVehicle01, 0, 0f, -1f, 0f, 0f, 0f, 0f, false, false, false, false, 2, true);
                     }
                     SmallBagProgress = SmallBagState.SellMission1_VAN1;
                     break;
@@ -1972,8 +1971,8 @@ namespace DuffelBagDeliveryBusiness
                         Wait(2000);
                         Game.Player.Character.FreezePosition = false;
                         Game.FadeScreenIn(300);
-                        if (DeliveryVehicle01 != null) { DeliveryVehicle01.Delete(); }
-                        if (SupplyCrate != null) { SupplyCrate.Delete(); }
+                        if (DeliveryVehicle01 != null) { DeliveryVehicle01.Delete(); DeliveryVehicle01 = null; }
+                        if (SupplyCrate != null) { SupplyCrate.Delete(); SupplyCrate = null; }
                         // Payout is 5000 per bag, for example 3 bags pay 15000. Only one branch
                         // can match because each one resets StockAmmount to 0, and only the
                         // five-bag branch clears StockIsFull. With StockAmmount 0 nothing is paid
@@ -2106,13 +2105,14 @@ namespace DuffelBagDeliveryBusiness
                                 {
                                     // The bags are deleted only when all four exist. Otherwise any
                                     // existing ones stay attached.
-                                    if (DeliveryVehicle02 != null) { DeliveryVehicle02.Delete(); }
+                                    if (DeliveryVehicle02 != null) { DeliveryVehicle02.Delete(); DeliveryVehicle02 = null; }
                                     if (DuffelBagDeliveryBag01 != null && DuffelBagDeliveryBag02 != null && DuffelBagDeliveryBag03 != null && DuffelBagDeliveryBag04 != null)
                                     {
                                         DuffelBagDeliveryBag01.Delete();
                                         DuffelBagDeliveryBag02.Delete();
                                         DuffelBagDeliveryBag03.Delete();
                                         DuffelBagDeliveryBag04.Delete();
+                                        DuffelBagDeliveryBag01 = DuffelBagDeliveryBag02 = DuffelBagDeliveryBag03 = DuffelBagDeliveryBag04 = null;
                                     }
                                     cutsceneswitch = 2;
                                     Function.Call(Hash.REQUEST_CUTSCENE, "hs3f_all_drp3");

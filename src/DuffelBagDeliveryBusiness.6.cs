@@ -47,7 +47,7 @@ namespace DuffelBagDeliveryBusiness
                 Trevor.Weapons.Give(WeaponHash.SpecialCarbine, 10000, true, true);
                 Trevor.Weapons.Give(WeaponHash.MicroSMG, 10000, true, true);
 
-                int PlayerRelationshipGroup = Function.Call<int>(Hash.GET_PLAYER_GROUP, Game.Player.Character);
+                int PlayerRelationshipGroup = Function.Call<int>(Hash.GET_PLAYER_GROUP, Game.Player);
                 Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, Trevor, PlayerRelationshipGroup);
                 // Without this, the ped can drop out of the player's group and stop following.
                 Function.Call(Hash.SET_PED_NEVER_LEAVES_GROUP, Trevor, true);
@@ -74,7 +74,7 @@ namespace DuffelBagDeliveryBusiness
                 Trevor.Weapons.Give(WeaponHash.SpecialCarbine, 10000, true, true);
                 Trevor.Weapons.Give(WeaponHash.MicroSMG, 10000, true, true);
 
-                int PlayerRelationshipGroup = Function.Call<int>(Hash.GET_PLAYER_GROUP, Game.Player.Character);
+                int PlayerRelationshipGroup = Function.Call<int>(Hash.GET_PLAYER_GROUP, Game.Player);
                 Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, Trevor, PlayerRelationshipGroup);
                 Function.Call(Hash.SET_PED_NEVER_LEAVES_GROUP, Trevor, true);
             }
@@ -334,28 +334,28 @@ namespace DuffelBagDeliveryBusiness
                             // The text reads as float literals to paste into a Vector3, followed
                             // by the heading without a suffix. For example, 954.0484, 29.75435,
                             // 116.1642 at heading 90 gives "954.0484f, 29.75435f, 116.1642f, 90".
-                            thread = new Thread(() => Clipboard.SetText(
-                               Game.Player.Character.CurrentVehicle.Position.X +
+                            string text = Game.Player.Character.CurrentVehicle.Position.X +
                                "f, " +
                                Game.Player.Character.CurrentVehicle.Position.Y +
                                "f, " +
                                Game.Player.Character.CurrentVehicle.Position.Z +
                                "f, " +
-                               Game.Player.Character.CurrentVehicle.Heading));
+                               Game.Player.Character.CurrentVehicle.Heading;
+                            thread = new Thread(() => Clipboard.SetText(text));
                         }
                         else
                         {
                             Function.Call((Hash)0xC7272775B4DC786E, new InputArgument[] { });
                             // On foot, the player's own position and heading are copied in the
                             // same format as for a vehicle.
-                            thread = new Thread(() => Clipboard.SetText(
-                               Game.Player.Character.Position.X +
+                            string text = Game.Player.Character.Position.X +
                                "f, " +
                                Game.Player.Character.Position.Y +
                                "f, " +
                                Game.Player.Character.Position.Z +
                                "f, " +
-                               Game.Player.Character.Heading));
+                               Game.Player.Character.Heading;
+                            thread = new Thread(() => Clipboard.SetText(text));
                         }
                         // Clipboard.SetText only works on an STA thread, so the copy runs on its
                         // own STA thread. Join blocks the key handler until the text is on the

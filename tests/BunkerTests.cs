@@ -14,9 +14,14 @@ namespace DuffelBagDeliveryBusiness.Tests
         public void BuyingTheBunkerAtItsDoorTakesThePriceAndSavesIt()
         {
             Start();
+            Game.Player.Money = 546753;
 
             Assert.Contains("help: Head Over The The Big Blue Bunker Blip To Purchase The Bunker", Run("tick"));
             Assert.Contains("help: Press ~INPUT_CONTEXT~ to ~g~Purchase~w~ The ~b~Bunker~w~ (~g~$546,754~w~)", Run("at -3158.48 1376.627 16.71625", "tick"));
+            Assert.Contains("money $546753", Run("press Context", "tick", "hud"));
+            Assert.Equal("False", Saved("Owned"));
+
+            Game.Player.Money = 1000000;
             Assert.Contains("money $453246", Run("press Context", "tick", "hud"));
             Assert.Equal("True", Saved("Owned"));
             Assert.Equal("2", Saved("SetupBusiness"));
@@ -27,7 +32,12 @@ namespace DuffelBagDeliveryBusiness.Tests
         {
             Start(Owned);
 
-            Assert.Contains("at (-3175.66, 1375.03, 19.33), on foot", Run("tick", "at -3158.48 1376.627 16.71625", "tick 900", "hud"));
+            Run("tick", "at -3158.48 1376.627 16.71625", "tick");
+            Camera door = World.RenderingCamera;
+            Run("tick");
+            Assert.NotNull(door);
+            Assert.Same(door, World.RenderingCamera);
+            Assert.Contains("at (-3175.66, 1375.03, 19.33), on foot", Run("tick 898", "hud"));
             Assert.Contains("at (891.13, -3245.84, -98.27), on foot", Run("tick 60", "hud"));
             Assert.Contains("at (-3154.89, 1376.84, 17.12), on foot", Run("at 895.3256 -3245.885 -99.25323", "tick", "hud"));
         }
@@ -52,8 +62,14 @@ namespace DuffelBagDeliveryBusiness.Tests
         public void BuyingTheCaddyPlacesItNowAndAtTheNextStart()
         {
             Start(Owned);
+            Game.Player.Money = 24999;
 
             Run("tick", "at 880.2249 -3248.169 -98.2892", "tick", "press Context", "tick");
+            Assert.DoesNotContain("vehicle", Run("look"));
+            Assert.Equal("False", Saved("Caddy Owned"));
+
+            Game.Player.Money = 1000000;
+            Run("press Context", "tick");
             Assert.Contains("money $975000", Run("hud"));
             Assert.Contains("vehicle 1147287684 at (878.18, -3247.50, -98.89)", Run("look"));
             Assert.Equal("True", Saved("Caddy Owned"));
@@ -69,15 +85,25 @@ namespace DuffelBagDeliveryBusiness.Tests
 
             Run("tick", "at 878.18 -3247.5 -98.89", "enter", "at 895.3256 -3245.885 -99.25323", "tick");
             Assert.Contains("at (-3154.89, 1376.84, 17.12), in vehicle 1147287684", Run("hud"));
-            Assert.Contains("at (882.76, -3239.36, -98.28), in vehicle 1147287684", Run("at -3158.48 1376.627 16.71625", "tick 960", "hud"));
+            Run("at -3158.48 1376.627 16.71625", "tick");
+            Camera door = World.RenderingCamera;
+            Run("tick");
+            Assert.NotNull(door);
+            Assert.Same(door, World.RenderingCamera);
+            Assert.Contains("at (882.76, -3239.36, -98.28), in vehicle 1147287684", Run("tick 958", "hud"));
         }
 
         [Fact]
         public void BuyingTheBedroomUnfreezesItsDoor()
         {
             Start(Owned);
+            Game.Player.Money = 149999;
 
             Assert.Contains("prop -2023754432 at (906.62, -3203.32, -97.19) frozen", Run("tick", "at 906.6907 -3203.472 -97.18795", "tick", "look"));
+            Assert.Contains("prop -2023754432 at (906.62, -3203.32, -97.19) frozen", Run("press Context", "tick", "look"));
+            Assert.Equal("False", Saved("BedRoom Owned"));
+
+            Game.Player.Money = 1000000;
             Run("press Context", "tick");
             Assert.Contains("prop -2023754432 at (906.62, -3203.32, -97.19)\n", Run("look"));
             Assert.Contains("money $850000", Run("hud"));

@@ -100,9 +100,9 @@ namespace DuffelBagDeliveryBusiness.Tests
                 int from = Array.FindIndex(menu, line => line.StartsWith("> "));
                 int to = Array.FindIndex(menu, line => line.Substring(System.Math.Min(2, line.Length)) == item);
                 Xunit.Assert.True(to > 0, item + " is not in the menu: " + string.Join("|", menu));
-                for (int i = from; i < to; i++)
+                for (int i = System.Math.Min(from, to); i < System.Math.Max(from, to); i++)
                 {
-                    shown += Run("press FrontendDown", "tick");
+                    shown += Run(to > from ? "press FrontendDown" : "press FrontendUp", "tick");
                 }
                 shown += Run("press FrontendAccept", "tick", "tick");
             }

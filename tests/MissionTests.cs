@@ -8,6 +8,11 @@ namespace DuffelBagDeliveryBusiness.Tests
     /// <summary>The missions that the computer's menu starts, as a player plays them.</summary>
     public class MissionTests : HostTest
     {
+        static readonly string[] Sourcing = { "Source Options", "Select a Bag Type To Source", "Small Bag" };
+        static readonly string[] Selling = { "Sell Options", "Select Bag Types To Sell", "Small Bag" };
+        const string MissionRowStart = "subtitle: Go To The ~y~Mission Row Police Station~w~";
+        const string VanSaleStart = "subtitle: Deliver The ~g~Duffel Bag Goods~w~ To The ~y~Buyer~w~";
+
         /// <summary>
         /// Starts again from a bought bunker until the computer's menu starts the mission that shows this first line;
         /// the code picks one at random.
@@ -18,8 +23,7 @@ namespace DuffelBagDeliveryBusiness.Tests
             for (int attempt = 0; attempt < 60; attempt++)
             {
                 Start(new[] { "Owned=True", "SetupBusiness=3" }.Concat(saved).ToArray());
-                string shown = Select(UseComputer(), menu);
-                shown += shown.Contains("subtitle: ") ? "" : TickUntil("subtitle: ");
+                string shown = Choose(menu);
                 if (shown.Contains(first))
                 {
                     return shown;
@@ -30,21 +34,32 @@ namespace DuffelBagDeliveryBusiness.Tests
             throw new Xunit.Sdk.XunitException("The menu never started the mission that shows " + first + ", only " + started);
         }
 
+        /// <summary>Uses the computer and chooses from its menu; what showed up to the first line of the mission it started.</summary>
+        string Choose(string[] menu)
+        {
+            string shown = Select(UseComputer(), menu);
+            return shown + (shown.Contains("subtitle: ") ? "" : TickUntil("subtitle: "));
+        }
+
         string BeginSourcing(string first, params string[] saved)
         {
-            return Begin(first, new[] { "Source Options", "Select a Bag Type To Source", "Small Bag" }, saved);
+            return Begin(first, Sourcing, saved);
         }
 
         string BeginSelling(string first, params string[] saved)
         {
-            return Begin(first, new[] { "Sell Options", "Select Bag Types To Sell", "Small Bag" }, saved);
+            return Begin(first, Selling, saved);
         }
 
         /// <summary>Mission Row up to the bag in the player's hands.</summary>
         string MissionRow(params string[] saved)
         {
-            string shown = BeginSourcing("subtitle: Go To The ~y~Mission Row Police Station~w~", saved);
-            Assert.Contains("blip Sam at", shown + Run("map"));
+            Assert.Contains("blip Sam at", BeginSourcing(MissionRowStart, saved) + Run("map"));
+            return TakeTheStationBag();
+        }
+
+        string TakeTheStationBag()
+        {
             Assert.Contains("blip Standard at (433.89, -982.04, 30.71)", Run("map"));
             string station = Run("at 433.8931 -982.0432 30.70945", "tick", "tick", "look");
             Assert.Equal(7, Regex.Matches(station, "ped 1581098148 at").Count);
@@ -126,7 +141,7 @@ namespace DuffelBagDeliveryBusiness.Tests
         [Fact]
         public void TheVanSaleIsChasedByBikesAndPaysForEachBag()
         {
-            BeginSelling("subtitle: Deliver The ~g~Duffel Bag Goods~w~ To The ~y~Buyer~w~", "Stock=3");
+            BeginSelling(VanSaleStart, "Stock=3");
             Assert.Contains("blip Delivery Van at", Run("map"));
             string outside = Run("look");
             Assert.Contains("prop 614273858 at", outside);
@@ -144,6 +159,32 @@ namespace DuffelBagDeliveryBusiness.Tests
         }
 
         [Fact]
+        public void ASecondVanSaleHasItsOwnVanAndCrate()
+        {
+            for (int attempt = 0; attempt < 100; attempt++)
+            {
+                BeginSelling(VanSaleStart, "Stock=1");
+                Run("enter", "at 955.1882 -2111.483 30.55158");
+                TickUntil("text: Goods Delivered");
+                if (Choose(Sourcing).Contains(MissionRowStart))
+                {
+                    TakeTheStationBag();
+                    Run("tick", "wanted 0", "tick", "tick", "at -3155.9 1376.6 16.73");
+                    TickUntil("notify: Stock Added 1");
+                    if (Choose(Selling).Contains(VanSaleStart))
+                    {
+                        string outside = Run("look");
+                        Assert.Contains("vehicle -1745203402 at (-3148.28, 1380.84, 17.37)", outside);
+                        Assert.Contains("prop 614273858 at (-3148.28, 1380.84, 17.37)", outside);
+                        return;
+                    }
+                }
+                Host.Command("quit");
+            }
+            throw new Xunit.Sdk.XunitException("The menu never started Mission Row and then the van sale again");
+        }
+
+        [Fact]
         public void TheInsurgentSaleEndsInTheDropCutsceneAndPaysForEachBag()
         {
             BeginSelling("subtitle: Deliver The ~g~DuffelBag's~w~ To The ~y~Buyer~w~", "Stock=2");
@@ -158,12 +199,13 @@ namespace DuffelBagDeliveryBusiness.Tests
             Assert.Contains("money $1010000, wanted 0, at (890.70, -3245.71, -98.27)", Run("hud"));
             Assert.Equal("0", Saved("Stock"));
             Assert.DoesNotContain("prop -1158162337", Run("at 932.7 -3202.9 -99.2", "look"));
+            Assert.DoesNotContain("ped 1885233650", Run("tick", "at 954.0484 29.75435 116.1642", "look"));
         }
 
         [Fact]
         public void ShutdownRemovesWhatTheScriptPlaced()
         {
-            BeginSelling("subtitle: Deliver The ~g~Duffel Bag Goods~w~ To The ~y~Buyer~w~", "Stock=3", "Caddy Owned=True");
+            BeginSelling(VanSaleStart, "Stock=3", "Caddy Owned=True");
             Run("enter", "at 955.1882 -2111.483 30.55158", "tick", "tick");
             Assert.NotNull(World.RenderingCamera);
 

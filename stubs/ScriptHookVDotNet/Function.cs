@@ -20,6 +20,7 @@ namespace GTA.Native
         public static implicit operator InputArgument(bool value) { return new InputArgument(value); }
         public static implicit operator InputArgument(string value) { return new InputArgument(value); }
         public static implicit operator InputArgument(Entity value) { return new InputArgument(value); }
+        public static implicit operator InputArgument(Player value) { return new InputArgument(value); }
     }
 
     public class OutputArgument : InputArgument
@@ -123,7 +124,7 @@ namespace GTA.Native
                 case Hash.GET_PED_GROUP_INDEX:
                     return arg(0) == Game.Player.Character ? PlayerGroup : 0;
                 case Hash.GET_PLAYER_GROUP:
-                    return PlayerGroup;
+                    return arg(0) == Game.Player ? PlayerGroup : 0;
                 case Hash.SET_PED_AS_GROUP_MEMBER:
                     ((Ped)arg(0)).InPlayerGroup = (int)arg(1) == PlayerGroup;
                     return null;

@@ -310,13 +310,13 @@ namespace DuffelBagDeliveryBusiness
         {
             if (e.KeyCode == Keys.J)
             {
-                // The native call runs only when the first check returns false and the handbrake
+                // The cutscene is stopped only while it has not finished and the handbrake
                 // control is held while J is pressed.
-                if (!Function.Call<bool>((Hash)0x7C0A893088881D57, new InputArgument[] { }))
+                if (!Function.Call<bool>(Hash.HAS_CUTSCENE_FINISHED))
                 {
                     if (Game.IsControlPressed(2, GTA.Control.VehicleHandbrake))
                     {
-                        Function.Call((Hash)0xC7272775B4DC786E, true);
+                        Function.Call(Hash.STOP_CUTSCENE, true);
                     }
                 }
                 // In debug mode, J also shows rear-left seat availability, the seat count and the
@@ -329,7 +329,7 @@ namespace DuffelBagDeliveryBusiness
                         if (Game.Player.Character.IsInVehicle())
                         {
                             UI.Notify(Game.Player.Character.CurrentVehicle.IsSeatFree(VehicleSeat.LeftRear).ToString());
-                            UI.Notify(Function.Call<int>(Hash.GET_VEHICLE_MODEL_NUMBER_OF_SEATS, new InputArgument[] { Game.Player.Character.CurrentVehicle.Model.Hash }).ToString());
+                            UI.Notify(Function.Call<int>(Hash.GET_VEHICLE_MODEL_NUMBER_OF_SEATS, Game.Player.Character.CurrentVehicle.Model.Hash).ToString());
                             if (Game.Player.Character.CurrentVehicle != null) UI.Notify(Game.Player.Character.CurrentVehicle.Model.Hash.ToString());
                             // The text reads as float literals to paste into a Vector3, followed
                             // by the heading without a suffix. For example, 954.0484, 29.75435,
@@ -345,7 +345,7 @@ namespace DuffelBagDeliveryBusiness
                         }
                         else
                         {
-                            Function.Call((Hash)0xC7272775B4DC786E, new InputArgument[] { });
+                            Function.Call(Hash.STOP_CUTSCENE);
                             // On foot, the player's own position and heading are copied in the
                             // same format as for a vehicle.
                             string text = Game.Player.Character.Position.X +
@@ -377,12 +377,9 @@ namespace DuffelBagDeliveryBusiness
         /// </summary>
         public static void DisplayHelpText(string text)
         {
-            InputArgument[] args_69 = { "STRING" };
-            Function.Call(Hash.BEGIN_TEXT_COMMAND_DISPLAY_HELP, args_69);
-            InputArgument[] args_70 = { text };
-            Function.Call(Hash.ADD_TEXT_COMPONENT_SUBSTRING_PLAYER_NAME, args_70);
-            InputArgument[] args_71 = { 0, 0, 1, -1 };
-            Function.Call(Hash.END_TEXT_COMMAND_DISPLAY_HELP, args_71);
+            Function.Call(Hash.BEGIN_TEXT_COMMAND_DISPLAY_HELP, "STRING");
+            Function.Call(Hash.ADD_TEXT_COMPONENT_SUBSTRING_PLAYER_NAME, text);
+            Function.Call(Hash.END_TEXT_COMMAND_DISPLAY_HELP, 0, 0, 1, -1);
         }
         /// <summary>
         /// The values are bit flags, so they can be combined.

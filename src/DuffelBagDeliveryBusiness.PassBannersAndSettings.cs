@@ -32,29 +32,29 @@ namespace DuffelBagDeliveryBusiness
             {
                 // Part 0 of the split is skipped, so only the second and third parts are used.
                 var m = CutscenePed4Comp[0].Split('_');
-                Function.Call((Hash)0x262B14F48D29DE80, NonCutscene, 0, int.Parse(m[1]), int.Parse(m[2]), 1);
+                Function.Call(Hash.SET_PED_COMPONENT_VARIATION, NonCutscene, 0, int.Parse(m[1]), int.Parse(m[2]), 1);
                 m = CutscenePed4Comp[1].Split('_');
-                Function.Call((Hash)0x262B14F48D29DE80, NonCutscene, 1, int.Parse(m[1]), int.Parse(m[2]), 1);
+                Function.Call(Hash.SET_PED_COMPONENT_VARIATION, NonCutscene, 1, int.Parse(m[1]), int.Parse(m[2]), 1);
                 m = CutscenePed4Comp[2].Split('_');
-                Function.Call((Hash)0x262B14F48D29DE80, NonCutscene, 2, int.Parse(m[1]), int.Parse(m[2]), 1);
+                Function.Call(Hash.SET_PED_COMPONENT_VARIATION, NonCutscene, 2, int.Parse(m[1]), int.Parse(m[2]), 1);
                 m = CutscenePed4Comp[3].Split('_');
-                Function.Call((Hash)0x262B14F48D29DE80, NonCutscene, 3, int.Parse(m[1]), int.Parse(m[2]), 1);
+                Function.Call(Hash.SET_PED_COMPONENT_VARIATION, NonCutscene, 3, int.Parse(m[1]), int.Parse(m[2]), 1);
                 m = CutscenePed4Comp[4].Split('_');
-                Function.Call((Hash)0x262B14F48D29DE80, NonCutscene, 4, int.Parse(m[1]), int.Parse(m[2]), 1);
+                Function.Call(Hash.SET_PED_COMPONENT_VARIATION, NonCutscene, 4, int.Parse(m[1]), int.Parse(m[2]), 1);
                 m = CutscenePed4Comp[5].Split('_');
-                Function.Call((Hash)0x262B14F48D29DE80, NonCutscene, 5, int.Parse(m[1]), int.Parse(m[2]), 1);
+                Function.Call(Hash.SET_PED_COMPONENT_VARIATION, NonCutscene, 5, int.Parse(m[1]), int.Parse(m[2]), 1);
                 m = CutscenePed4Comp[6].Split('_');
-                Function.Call((Hash)0x262B14F48D29DE80, NonCutscene, 6, int.Parse(m[1]), int.Parse(m[2]), 1);
+                Function.Call(Hash.SET_PED_COMPONENT_VARIATION, NonCutscene, 6, int.Parse(m[1]), int.Parse(m[2]), 1);
                 m = CutscenePed4Comp[7].Split('_');
-                Function.Call((Hash)0x262B14F48D29DE80, NonCutscene, 7, int.Parse(m[1]), int.Parse(m[2]), 1);
+                Function.Call(Hash.SET_PED_COMPONENT_VARIATION, NonCutscene, 7, int.Parse(m[1]), int.Parse(m[2]), 1);
                 m = CutscenePed4Comp[8].Split('_');
-                Function.Call((Hash)0x262B14F48D29DE80, NonCutscene, 8, int.Parse(m[1]), int.Parse(m[2]), 1);
+                Function.Call(Hash.SET_PED_COMPONENT_VARIATION, NonCutscene, 8, int.Parse(m[1]), int.Parse(m[2]), 1);
                 m = CutscenePed4Comp[9].Split('_');
-                Function.Call((Hash)0x262B14F48D29DE80, NonCutscene, 9, int.Parse(m[1]), int.Parse(m[2]), 1);
+                Function.Call(Hash.SET_PED_COMPONENT_VARIATION, NonCutscene, 9, int.Parse(m[1]), int.Parse(m[2]), 1);
                 m = CutscenePed4Comp[10].Split('_');
-                Function.Call((Hash)0x262B14F48D29DE80, NonCutscene, 10, int.Parse(m[1]), int.Parse(m[2]), 1);
+                Function.Call(Hash.SET_PED_COMPONENT_VARIATION, NonCutscene, 10, int.Parse(m[1]), int.Parse(m[2]), 1);
                 m = CutscenePed4Comp[11].Split('_');
-                Function.Call((Hash)0x262B14F48D29DE80, NonCutscene, 11, int.Parse(m[1]), int.Parse(m[2]), 1);
+                Function.Call(Hash.SET_PED_COMPONENT_VARIATION, NonCutscene, 11, int.Parse(m[1]), int.Parse(m[2]), 1);
             }
 
         }
@@ -239,10 +239,10 @@ namespace DuffelBagDeliveryBusiness
         /// </summary>
         public static string LoadDict(string dict)
         {
-            while (!Function.Call<bool>((Hash)0xD031A9162D01088C, dict))
+            while (!Function.Call<bool>(Hash.HAS_ANIM_DICT_LOADED, dict))
             {
                 // The request is issued again on every pass until the load check succeeds.
-                Function.Call((Hash)0xD3BD40951412FEF6, dict);
+                Function.Call(Hash.REQUEST_ANIM_DICT, dict);
                 Yield();
             }
             return dict;

@@ -65,7 +65,7 @@ namespace DuffelBagDeliveryBusiness
         {
             var retSpeed = 0f;
             OutputArgument outPos = new OutputArgument(), flags = new OutputArgument();
-            if (Function.Call<bool>((Hash)0x0568566ACBB5DEDC, pos.X, pos.Y, pos.Z, outPos, flags))
+            if (Function.Call<bool>(Hash.GET_VEHICLE_NODE_PROPERTIES, pos.X, pos.Y, pos.Z, outPos, flags))
             {
                 var v = outPos.GetResult<int>();
                 var flag = flags.GetResult<int>();
@@ -90,9 +90,9 @@ namespace DuffelBagDeliveryBusiness
                         }
                     }
                 var node = Function.Call<int>(Hash.GET_NTH_CLOSEST_VEHICLE_NODE_ID, pos.X, pos.Y, pos.Z, 1, 1, 200f, 200f);
-                // When this node check passes, speeds above 9 are cut to 70 %. For example, 35
+                // On a node that is switched off, speeds above 9 are cut to 70 %. For example, 35
                 // becomes 24.5 and 16 becomes 11.2, while 9 and lower are left unchanged.
-                if (Function.Call<bool>((Hash)0x4F5070AA58F69279, node))
+                if (Function.Call<bool>(Hash.GET_VEHICLE_NODE_IS_SWITCHED_OFF, node))
                     if (retSpeed > 9.0f)
                         retSpeed *= 0.7f;
             }

@@ -988,7 +988,7 @@ namespace DuffelBagDeliveryBusiness
                                     DuffelBagThief.CurrentBlip.Sprite = BlipSprite.Standard;
                                     DuffelBagThief.CurrentBlip.Color = BlipColor.Red;
                                     DuffelBagThief.CurrentBlip.Name = "~r~Duffel Bag Thief~w~";
-                                    DuffelBagThief.CreatePedOnSeat(VehicleSeat.Driver, (Model)(PedHash)(-245247470));
+                                    DuffelBagThief.CreatePedOnSeat(VehicleSeat.Driver, (PedHash)(-245247470));
                                     DuffelBagThief.Driver.Task.CruiseWithVehicle(DuffelBagThief, 30f, 6);
                                     DuffelBagThief.Driver.AlwaysKeepTask = true;
                                     DuffelBagThief.Driver.BlockPermanentEvents = true;
@@ -1393,31 +1393,31 @@ namespace DuffelBagDeliveryBusiness
                         Game.Player.Character.FreezePosition = false;
                         Game.FadeScreenIn(300);
                         Function.Call(Hash.CLEAR_ALL_HELP_MESSAGES);
-                        Ped EnemyPed8 = World.CreatePed((Model)(PedHash)(-236444766), new Vector3(575.3533f, 4745.254f, -59.19621f));
+                        Ped EnemyPed8 = World.CreatePed((PedHash)(-236444766), new Vector3(575.3533f, 4745.254f, -59.19621f));
                         if (EnemyPed8 != null)
                             pedList.Add(EnemyPed8);
 
-                        Ped EnemyPed9 = World.CreatePed((Model)(PedHash)(-39239064), new Vector3(571.43f, 4750.247f, -59.19621f));
+                        Ped EnemyPed9 = World.CreatePed((PedHash)(-39239064), new Vector3(571.43f, 4750.247f, -59.19621f));
                         if (EnemyPed9 != null)
                             pedList.Add(EnemyPed9);
 
-                        Ped EnemyPed10 = World.CreatePed((Model)(PedHash)(-39239064), new Vector3(576.899f, 4752.4f, -59.19621f));
+                        Ped EnemyPed10 = World.CreatePed((PedHash)(-39239064), new Vector3(576.899f, 4752.4f, -59.19621f));
                         if (EnemyPed10 != null)
                             pedList.Add(EnemyPed10);
 
-                        Ped EnemyPed11 = World.CreatePed((Model)(PedHash)(-39239064), new Vector3(583.6706f, 4749.577f, -59.19623f));
+                        Ped EnemyPed11 = World.CreatePed((PedHash)(-39239064), new Vector3(583.6706f, 4749.577f, -59.19623f));
                         if (EnemyPed11 != null)
                             pedList.Add(EnemyPed11);
 
-                        Ped EnemyPed12 = World.CreatePed((Model)(PedHash)(-984709238), new Vector3(579.4493f, 4752.133f, -59.11192f));
+                        Ped EnemyPed12 = World.CreatePed((PedHash)(-984709238), new Vector3(579.4493f, 4752.133f, -59.11192f));
                         if (EnemyPed12 != null)
                             pedList.Add(EnemyPed12);
 
-                        Ped EnemyPed13 = World.CreatePed((Model)(PedHash)(-984709238), new Vector3(579.9946f, 4745.469f, -59.19622f));
+                        Ped EnemyPed13 = World.CreatePed((PedHash)(-984709238), new Vector3(579.9946f, 4745.469f, -59.19622f));
                         if (EnemyPed13 != null)
                             pedList.Add(EnemyPed13);
 
-                        Ped EnemyPed14 = World.CreatePed((Model)(PedHash)(-984709238), new Vector3(576.3782f, 4748.36f, -59.19622f));
+                        Ped EnemyPed14 = World.CreatePed((PedHash)(-984709238), new Vector3(576.3782f, 4748.36f, -59.19622f));
                         if (EnemyPed14 != null)
                             pedList.Add(EnemyPed14);
 
@@ -1662,69 +1662,69 @@ namespace DuffelBagDeliveryBusiness
                             DuffelBagSmallBlip.Name = "Duffel Bag";
                         }
 
-                        Ped EnemyPed1 = World.CreatePed((Model)(PedHash)788443093, ped1pos);
+                        Ped EnemyPed1 = World.CreatePed((PedHash)788443093, ped1pos);
                         if (EnemyPed1 != null)
                             pedList.Add(EnemyPed1);
 
-                        Ped EnemyPed2 = World.CreatePed((Model)(PedHash)579932932, ped2pos);
+                        Ped EnemyPed2 = World.CreatePed((PedHash)579932932, ped2pos);
                         if (EnemyPed2 != null)
                             pedList.Add(EnemyPed2);
 
-                        Ped EnemyPed3 = World.CreatePed((Model)(PedHash)(-245247470), ped3pos);
+                        Ped EnemyPed3 = World.CreatePed((PedHash)(-245247470), ped3pos);
                         if (EnemyPed3 != null)
                             pedList.Add(EnemyPed3);
 
                         // Around(5f) scatters the extra guards near the base positions so they do
                         // not stack on one spot.
-                        Ped EnemyPed4 = World.CreatePed((Model)(PedHash)788443093, ped2pos.Around(5f));
+                        Ped EnemyPed4 = World.CreatePed((PedHash)788443093, ped2pos.Around(5f));
                         if (EnemyPed4 != null)
                             pedList.Add(EnemyPed4);
 
-                        Ped EnemyPed5 = World.CreatePed((Model)(PedHash)788443093, ped2pos.Around(5f));
+                        Ped EnemyPed5 = World.CreatePed((PedHash)788443093, ped2pos.Around(5f));
                         if (EnemyPed5 != null)
                             pedList.Add(EnemyPed5);
 
-                        Ped EnemyPed6 = World.CreatePed((Model)(PedHash)788443093, ped2pos.Around(5f));
+                        Ped EnemyPed6 = World.CreatePed((PedHash)788443093, ped2pos.Around(5f));
                         if (EnemyPed6 != null)
                             pedList.Add(EnemyPed6);
 
-                        Ped EnemyPed7 = World.CreatePed((Model)(PedHash)788443093, ped2pos.Around(5f));
+                        Ped EnemyPed7 = World.CreatePed((PedHash)788443093, ped2pos.Around(5f));
                         if (EnemyPed7 != null)
                             pedList.Add(EnemyPed7);
 
-                        Ped EnemyPed8 = World.CreatePed((Model)(PedHash)788443093, ped2pos.Around(5f));
+                        Ped EnemyPed8 = World.CreatePed((PedHash)788443093, ped2pos.Around(5f));
                         if (EnemyPed8 != null)
                             pedList.Add(EnemyPed8);
 
-                        Ped EnemyPed9 = World.CreatePed((Model)(PedHash)788443093, ped2pos.Around(5f));
+                        Ped EnemyPed9 = World.CreatePed((PedHash)788443093, ped2pos.Around(5f));
                         if (EnemyPed9 != null)
                             pedList.Add(EnemyPed9);
 
-                        Ped EnemyPed10 = World.CreatePed((Model)(PedHash)788443093, ped2pos.Around(5f));
+                        Ped EnemyPed10 = World.CreatePed((PedHash)788443093, ped2pos.Around(5f));
                         if (EnemyPed10 != null)
                             pedList.Add(EnemyPed10);
 
-                        Ped EnemyPed11 = World.CreatePed((Model)(PedHash)788443093, ped3pos.Around(5f));
+                        Ped EnemyPed11 = World.CreatePed((PedHash)788443093, ped3pos.Around(5f));
                         if (EnemyPed11 != null)
                             pedList.Add(EnemyPed11);
 
-                        Ped EnemyPed12 = World.CreatePed((Model)(PedHash)788443093, ped3pos.Around(5f));
+                        Ped EnemyPed12 = World.CreatePed((PedHash)788443093, ped3pos.Around(5f));
                         if (EnemyPed12 != null)
                             pedList.Add(EnemyPed12);
 
-                        Ped EnemyPed13 = World.CreatePed((Model)(PedHash)788443093, ped3pos.Around(5f));
+                        Ped EnemyPed13 = World.CreatePed((PedHash)788443093, ped3pos.Around(5f));
                         if (EnemyPed13 != null)
                             pedList.Add(EnemyPed13);
 
-                        Ped EnemyPed14 = World.CreatePed((Model)(PedHash)788443093, ped3pos.Around(5f));
+                        Ped EnemyPed14 = World.CreatePed((PedHash)788443093, ped3pos.Around(5f));
                         if (EnemyPed14 != null)
                             pedList.Add(EnemyPed14);
 
-                        Ped EnemyPed15 = World.CreatePed((Model)(PedHash)788443093, ped3pos.Around(5f));
+                        Ped EnemyPed15 = World.CreatePed((PedHash)788443093, ped3pos.Around(5f));
                         if (EnemyPed15 != null)
                             pedList.Add(EnemyPed15);
 
-                        Ped EnemyPed16 = World.CreatePed((Model)(PedHash)788443093, ped3pos.Around(5f));
+                        Ped EnemyPed16 = World.CreatePed((PedHash)788443093, ped3pos.Around(5f));
                         if (EnemyPed16 != null)
                             pedList.Add(EnemyPed16);
 
@@ -1752,7 +1752,7 @@ namespace DuffelBagDeliveryBusiness
                         missionBlip = World.CreateBlip(new Vector3(-1293.601f, 281.6976f, 64.78143f));
                         if (DixonsCar == null)
                         {
-                            DixonsCar = World.CreateVehicle((Model)(VehicleHash)906642318, new Vector3(-3149.624f, 1380.205f, 17.26444f));
+                            DixonsCar = World.CreateVehicle((VehicleHash)906642318, new Vector3(-3149.624f, 1380.205f, 17.26444f));
                         }
                         if (DixonsCar != null)
                         {
@@ -1825,7 +1825,7 @@ namespace DuffelBagDeliveryBusiness
                     // on straight away.
                     if (DeliveryVehicle01 == null)
                     {
-                        DeliveryVehicle01 = World.CreateVehicle((Model)(VehicleHash)(-1745203402), new Vector3(-3148.282f, 1380.841f, 17.36703f));
+                        DeliveryVehicle01 = World.CreateVehicle((VehicleHash)(-1745203402), new Vector3(-3148.282f, 1380.841f, 17.36703f));
                     }
                     if (DeliveryVehicle01 != null)
                     {
@@ -1858,17 +1858,17 @@ namespace DuffelBagDeliveryBusiness
                         BusinessTrack3();
                         if (Biker01 == null)
                         {
-                            Biker01 = World.CreateVehicle((Model)(VehicleHash)1873600305, DeliveryVehicle01.Position.Around(10f));
+                            Biker01 = World.CreateVehicle((VehicleHash)1873600305, DeliveryVehicle01.Position.Around(10f));
                         }
                         if (Biker01 != null)
                         {
-                            Biker01.CreatePedOnSeat(VehicleSeat.Driver, (Model)(PedHash)1330042375);
+                            Biker01.CreatePedOnSeat(VehicleSeat.Driver, (PedHash)1330042375);
                             Biker01.Driver.Task.VehicleChase(Game.Player.Character);
                             Biker01.Driver.DrivingStyle = DrivingStyle.AvoidTrafficExtremely;
                             Biker01.Driver.AlwaysKeepTask = true;
                             Biker01.Driver.BlockPermanentEvents = true;
                             Biker01.Driver.Weapons.Give(WeaponHash.MicroSMG, 10000, true, true);
-                            Biker01.CreatePedOnSeat(VehicleSeat.Passenger, (Model)(PedHash)(-44746786));
+                            Biker01.CreatePedOnSeat(VehicleSeat.Passenger, (PedHash)(-44746786));
                             Biker01.GetPedOnSeat(VehicleSeat.Passenger).Weapons.Give(WeaponHash.MicroSMG, 10000, true, true);
                             Biker01.GetPedOnSeat(VehicleSeat.Passenger).Task.VehicleShootAtPed(Game.Player.Character);
                             Biker01.GetPedOnSeat(VehicleSeat.Passenger).AlwaysKeepTask = true;
@@ -1876,17 +1876,17 @@ namespace DuffelBagDeliveryBusiness
                         }
                         if (Biker02 == null)
                         {
-                            Biker02 = World.CreateVehicle((Model)(VehicleHash)1873600305, DeliveryVehicle01.Position.Around(10f));
+                            Biker02 = World.CreateVehicle((VehicleHash)1873600305, DeliveryVehicle01.Position.Around(10f));
                         }
                         if (Biker02 != null)
                         {
-                            Biker02.CreatePedOnSeat(VehicleSeat.Driver, (Model)(PedHash)1330042375);
+                            Biker02.CreatePedOnSeat(VehicleSeat.Driver, (PedHash)1330042375);
                             Biker02.Driver.Task.VehicleChase(Game.Player.Character);
                             Biker02.Driver.DrivingStyle = DrivingStyle.AvoidTrafficExtremely;
                             Biker02.Driver.AlwaysKeepTask = true;
                             Biker02.Driver.BlockPermanentEvents = true;
                             Biker02.Driver.Weapons.Give(WeaponHash.MicroSMG, 10000, true, true);
-                            Biker02.CreatePedOnSeat(VehicleSeat.Passenger, (Model)(PedHash)(-44746786));
+                            Biker02.CreatePedOnSeat(VehicleSeat.Passenger, (PedHash)(-44746786));
                             Biker02.GetPedOnSeat(VehicleSeat.Passenger).Weapons.Give(WeaponHash.MicroSMG, 10000, true, true);
                             Biker02.GetPedOnSeat(VehicleSeat.Passenger).Task.VehicleShootAtPed(Game.Player.Character);
                             Biker02.GetPedOnSeat(VehicleSeat.Passenger).AlwaysKeepTask = true;
@@ -1894,17 +1894,17 @@ namespace DuffelBagDeliveryBusiness
                         }
                         if (Biker03 == null)
                         {
-                            Biker03 = World.CreateVehicle((Model)(VehicleHash)1873600305, DeliveryVehicle01.Position.Around(10f));
+                            Biker03 = World.CreateVehicle((VehicleHash)1873600305, DeliveryVehicle01.Position.Around(10f));
                         }
                         if (Biker03 != null)
                         {
-                            Biker03.CreatePedOnSeat(VehicleSeat.Driver, (Model)(PedHash)1330042375);
+                            Biker03.CreatePedOnSeat(VehicleSeat.Driver, (PedHash)1330042375);
                             Biker03.Driver.Task.VehicleChase(Game.Player.Character);
                             Biker03.Driver.DrivingStyle = DrivingStyle.AvoidTrafficExtremely;
                             Biker03.Driver.AlwaysKeepTask = true;
                             Biker03.Driver.BlockPermanentEvents = true;
                             Biker03.Driver.Weapons.Give(WeaponHash.MicroSMG, 10000, true, true);
-                            Biker03.CreatePedOnSeat(VehicleSeat.Passenger, (Model)(PedHash)(-44746786));
+                            Biker03.CreatePedOnSeat(VehicleSeat.Passenger, (PedHash)(-44746786));
                             Biker03.GetPedOnSeat(VehicleSeat.Passenger).Weapons.Give(WeaponHash.MicroSMG, 10000, true, true);
                             Biker03.GetPedOnSeat(VehicleSeat.Passenger).Task.VehicleShootAtPed(Game.Player.Character);
                             Biker03.GetPedOnSeat(VehicleSeat.Passenger).AlwaysKeepTask = true;
@@ -2077,7 +2077,7 @@ namespace DuffelBagDeliveryBusiness
                     }
                     if (DeliveryVehicle02 == null)
                     {
-                        DeliveryVehicle02 = World.CreateVehicle((Model)(VehicleHash)(-1860900134), new Vector3(-3145.77f, 1379.367f, 17.92712f));
+                        DeliveryVehicle02 = World.CreateVehicle((VehicleHash)(-1860900134), new Vector3(-3145.77f, 1379.367f, 17.92712f));
                     }
                     if (DeliveryVehicle02 != null)
                     {

@@ -47,8 +47,8 @@ namespace DuffelBagDeliveryBusiness
                 Trevor.Weapons.Give(WeaponHash.SpecialCarbine, 10000, true, true);
                 Trevor.Weapons.Give(WeaponHash.MicroSMG, 10000, true, true);
 
-                int PlayerRelationshipGroup = Function.Call<int>(Hash.GET_PLAYER_GROUP, Game.Player);
-                Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, Trevor, PlayerRelationshipGroup);
+                int PlayerGroup = Function.Call<int>(Hash.GET_PLAYER_GROUP, Game.Player);
+                Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, Trevor, PlayerGroup);
                 // Without this, the ped can drop out of the player's group and stop following.
                 Function.Call(Hash.SET_PED_NEVER_LEAVES_GROUP, Trevor, true);
 
@@ -74,8 +74,8 @@ namespace DuffelBagDeliveryBusiness
                 Trevor.Weapons.Give(WeaponHash.SpecialCarbine, 10000, true, true);
                 Trevor.Weapons.Give(WeaponHash.MicroSMG, 10000, true, true);
 
-                int PlayerRelationshipGroup = Function.Call<int>(Hash.GET_PLAYER_GROUP, Game.Player);
-                Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, Trevor, PlayerRelationshipGroup);
+                int PlayerGroup = Function.Call<int>(Hash.GET_PLAYER_GROUP, Game.Player);
+                Function.Call(Hash.SET_PED_AS_GROUP_MEMBER, Trevor, PlayerGroup);
                 Function.Call(Hash.SET_PED_NEVER_LEAVES_GROUP, Trevor, true);
             }
 

@@ -72,7 +72,7 @@ namespace DuffelBagDeliveryBusiness
             // The banner is redrawn for 300 frames because sprites and text last a single frame.
             // With Wait(1) this blocks the script for about 300 frames, not a fixed number of
             // milliseconds.
-            for (int msPass = 0; msPass < 300; msPass++)
+            for (int frame = 0; frame < 300; frame++)
             {
                 Mission3Passed();
                 Script.Wait(1);
@@ -97,7 +97,7 @@ namespace DuffelBagDeliveryBusiness
             Audio.SetAudioFlag("LoadMPData", true);
             Audio.PlaySoundFrontend("Mission_Pass_Notify", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
             Audio.SetAudioFlag("LoadMPData", false);
-            for (int msPass = 0; msPass < 300; msPass++)
+            for (int frame = 0; frame < 300; frame++)
             {
                 Mission2Passed();
                 Script.Wait(1);
@@ -118,7 +118,7 @@ namespace DuffelBagDeliveryBusiness
             Audio.SetAudioFlag("LoadMPData", true);
             Audio.PlaySoundFrontend("Mission_Pass_Notify", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
             Audio.SetAudioFlag("LoadMPData", false);
-            for (int msPass = 0; msPass < 300; msPass++)
+            for (int frame = 0; frame < 300; frame++)
             {
                 MissionPassed();
                 Script.Wait(1);

@@ -23,11 +23,11 @@ namespace DuffelBagDeliveryBusiness
             // Props of this model near the bunker door are deleted on every tick so they never
             // reappear there.
             Prop[] Water = World.GetNearbyProps(new Vector3(-3179.127f, 1375.489f, 19.6208f), 20f, RequestModel(913755451));
-            foreach (Prop DoNegativeProp in Water)
+            foreach (Prop WaterProp in Water)
             {
-                if (DoNegativeProp != null)
+                if (WaterProp != null)
                 {
-                    DoNegativeProp.Delete();
+                    WaterProp.Delete();
                 }
             }
             // Door props are created once and kept in fields. Part2 has no collision so it does
@@ -121,9 +121,9 @@ namespace DuffelBagDeliveryBusiness
             {
                 Prop[] BedroomDoor = World.GetNearbyProps(new Vector3(906.6207f, -3203.322f, -97.18795f), 10f, RequestModel("v_ilev_rc_door2"));
 
-                foreach (Prop DoNegativeProp in BedroomDoor)
+                foreach (Prop DoorProp in BedroomDoor)
                 {
-                    DoNegativeProp.FreezePosition = true;
+                    DoorProp.FreezePosition = true;
                 }
 
                 if (Game.Player.Character.Position.DistanceTo(new Vector3(906.6907f, -3203.472f, -97.18795f)) < 30f)
@@ -147,9 +147,9 @@ namespace DuffelBagDeliveryBusiness
                         Wait(3000);
                         Game.Player.Character.Position = Game.Player.Character.Position;
 
-                        foreach (Prop DoNegativeProp in BedroomDoor)
+                        foreach (Prop DoorProp in BedroomDoor)
                         {
-                            DoNegativeProp.FreezePosition = false;
+                            DoorProp.FreezePosition = false;
                         }
 
                         Wait(3000);
@@ -308,19 +308,19 @@ namespace DuffelBagDeliveryBusiness
                     {
                         // Sitting down runs once for each chair prop found within 3 units. If
                         // several are found, the animation and its waits repeat.
-                        Prop[] pedqwe = World.GetNearbyProps(new Vector3(908.0344f, -3207.602f, -97.18794f), 3f, RequestModel(1840382115));
+                        Prop[] OfficeChairs = World.GetNearbyProps(new Vector3(908.0344f, -3207.602f, -97.18794f), 3f, RequestModel(1840382115));
 
-                        foreach (Prop Computer01 in pedqwe)
+                        foreach (Prop OfficeChair in OfficeChairs)
                         {
-                            Computer01.FreezePosition = true;
-                            Computer01.HasCollision = false;
+                            OfficeChair.FreezePosition = true;
+                            OfficeChair.HasCollision = false;
                             LoadDict("anim@amb@clubhouse@boss@male@");
                             LoadDict("anim@amb@clubhouse@boss@male@");
                             Wait(50);
                             Computer = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, 908.4344f, -3206.86f, -97.5794f, 0f, 0f, 25.0961f, 2);
                             Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, Computer, LoadDict("anim@amb@clubhouse@boss@male@"), "enter", 1f, -1f, 3341, 16, 1148846080, 0);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Computer01, Computer, "enter_chair", LoadDict("anim@amb@clubhouse@boss@male@"), 1f, -1f, 0, 1148846080);
-                            Function.Call(Hash.FORCE_ENTITY_AI_AND_ANIMATION_UPDATE, Computer01);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, OfficeChair, Computer, "enter_chair", LoadDict("anim@amb@clubhouse@boss@male@"), 1f, -1f, 0, 1148846080);
+                            Function.Call(Hash.FORCE_ENTITY_AI_AND_ANIMATION_UPDATE, OfficeChair);
                             Computerswitch = 1;
                             IsAtComputer = true;
                         }
@@ -412,10 +412,10 @@ namespace DuffelBagDeliveryBusiness
                         PlayersPositionSet = true;
                     }
 
-                    float currentY = BunkerDoorPart2.Rotation.Y;
+                    float currentYOpen = BunkerDoorPart2.Rotation.Y;
                     BunkerDoorPart2.Rotation = new Vector3(BunkerDoorPart2.Rotation.X, (BunkerDoorPart2.Rotation.Y - 0.04f), BunkerDoorPart2.Rotation.Z);
 
-                    if (currentY <= 1.4395f)
+                    if (currentYOpen <= 1.4395f)
                     {
                         World.DestroyAllCameras();
                         Camera VehicleWall = World.CreateCamera(new Vector3(-3171.511f, 1375.464f, 18.76912f), new Vector3(-18.585562f, 0f, 93.94424f), 50f);
@@ -429,10 +429,10 @@ namespace DuffelBagDeliveryBusiness
                     }
                     break;
                 case 2:
-                    float currentY1 = BunkerDoorPart2.Rotation.Y;
+                    float currentYClose = BunkerDoorPart2.Rotation.Y;
                     BunkerDoorPart2.Rotation = new Vector3(BunkerDoorPart2.Rotation.X, (BunkerDoorPart2.Rotation.Y + 0.04f), BunkerDoorPart2.Rotation.Z);
 
-                    if (currentY1 >= 20f)
+                    if (currentYClose >= 20f)
                     {
                         Game.Player.Character.FreezePosition = true;
                         Game.FadeScreenOut(600);
@@ -587,19 +587,19 @@ namespace DuffelBagDeliveryBusiness
 
                     if (Game.IsControlJustPressed(2, GTA.Control.Attack))
                     {
-                        Prop[] pedqwe = World.GetNearbyProps(new Vector3(908.0344f, -3207.602f, -97.18794f), 10f, RequestModel(1840382115));
+                        Prop[] OfficeChairs = World.GetNearbyProps(new Vector3(908.0344f, -3207.602f, -97.18794f), 10f, RequestModel(1840382115));
 
-                        foreach (Prop Computer01 in pedqwe)
+                        foreach (Prop OfficeChair in OfficeChairs)
                         {
-                            Computer01.FreezePosition = true;
-                            Computer01.HasCollision = false;
+                            OfficeChair.FreezePosition = true;
+                            OfficeChair.HasCollision = false;
                             LoadDict("anim@amb@clubhouse@boss@male@");
                             LoadDict("anim@amb@clubhouse@boss@male@");
                             Wait(50);
                             Computer = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, 908.7344f, -3207.2603f, -97.5794f, 0f, 0f, 25.0961f, 2);
                             Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, Computer, LoadDict("anim@amb@clubhouse@boss@male@"), "computer_enter", 1f, -1f, 3341, 16, 1148846080, 0);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Computer01, Computer, "computer_enter_chair", LoadDict("anim@amb@clubhouse@boss@male@"), 1f, -1f, 0, 1148846080);
-                            Function.Call(Hash.FORCE_ENTITY_AI_AND_ANIMATION_UPDATE, Computer01);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, OfficeChair, Computer, "computer_enter_chair", LoadDict("anim@amb@clubhouse@boss@male@"), 1f, -1f, 0, 1148846080);
+                            Function.Call(Hash.FORCE_ENTITY_AI_AND_ANIMATION_UPDATE, OfficeChair);
                             Wait(6000);
                             Computerswitch = 2;
                             IsAtComputer = true;
@@ -607,24 +607,24 @@ namespace DuffelBagDeliveryBusiness
                     }
                     else if (Game.IsControlJustPressed(2, GTA.Control.Context))
                     {
-                        Prop[] pedqwe = World.GetNearbyProps(new Vector3(908.0344f, -3207.602f, -97.18794f), 10f, RequestModel(1840382115));
+                        Prop[] OfficeChairs = World.GetNearbyProps(new Vector3(908.0344f, -3207.602f, -97.18794f), 10f, RequestModel(1840382115));
 
-                        foreach (Prop Computer01 in pedqwe)
+                        foreach (Prop OfficeChair in OfficeChairs)
                         {
-                            Computer01.FreezePosition = true;
-                            Computer01.HasCollision = false;
+                            OfficeChair.FreezePosition = true;
+                            OfficeChair.HasCollision = false;
                             LoadDict("anim@amb@clubhouse@boss@male@");
                             LoadDict("anim@amb@clubhouse@boss@male@");
                             Wait(50);
                             Computer = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, 908.7344f, -3207.2603f, -97.5794f, 0f, 0f, 25.0961f, 2);
 
                             Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, Computer, LoadDict("anim@amb@clubhouse@boss@male@"), "exit", 1f, -1f, 3341, 16, 1148846080, 0);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Computer01, Computer, "exit_chair", LoadDict("anim@amb@clubhouse@boss@male@"), 1f, -1f, 0, 1148846080);
-                            Function.Call(Hash.FORCE_ENTITY_AI_AND_ANIMATION_UPDATE, Computer01);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, OfficeChair, Computer, "exit_chair", LoadDict("anim@amb@clubhouse@boss@male@"), 1f, -1f, 0, 1148846080);
+                            Function.Call(Hash.FORCE_ENTITY_AI_AND_ANIMATION_UPDATE, OfficeChair);
 
                             Wait(4000);
                             ComputerMenu.CloseAllMenus();
-                            Computer01.HasCollision = true;
+                            OfficeChair.HasCollision = true;
                             IsAtComputer = false;
                             Game.Player.Character.Task.ClearAll();
                             Computerswitch = 0;
@@ -632,19 +632,19 @@ namespace DuffelBagDeliveryBusiness
                     }
                     break;
                 case 2:
-                    Prop[] pedqwe2 = World.GetNearbyProps(new Vector3(908.0344f, -3207.602f, -97.18794f), 10f, RequestModel(1840382115));
+                    Prop[] OfficeChairs2 = World.GetNearbyProps(new Vector3(908.0344f, -3207.602f, -97.18794f), 10f, RequestModel(1840382115));
 
-                    foreach (Prop Computer01 in pedqwe2)
+                    foreach (Prop OfficeChair in OfficeChairs2)
                     {
-                        Computer01.FreezePosition = true;
-                        Computer01.HasCollision = false;
+                        OfficeChair.FreezePosition = true;
+                        OfficeChair.HasCollision = false;
                         LoadDict("anim@amb@clubhouse@boss@male@");
                         LoadDict("anim@amb@clubhouse@boss@male@");
                         Wait(50);
                         Computer = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, 908.7344f, -3207.2603f, -97.5794f, 0f, 0f, 25.0961f, 2);
                         Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, Computer, LoadDict("anim@amb@clubhouse@boss@male@"), "computer_idle", 1f, -1f, 3341, 16, 1148846080, 0);
-                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Computer01, Computer, "computer_idle_chair", LoadDict("anim@amb@clubhouse@boss@male@"), 1f, -1f, 0, 1148846080);
-                        Function.Call(Hash.FORCE_ENTITY_AI_AND_ANIMATION_UPDATE, Computer01);
+                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, OfficeChair, Computer, "computer_idle_chair", LoadDict("anim@amb@clubhouse@boss@male@"), 1f, -1f, 0, 1148846080);
+                        Function.Call(Hash.FORCE_ENTITY_AI_AND_ANIMATION_UPDATE, OfficeChair);
                         Computerswitch = 3;
                     }
                     break;
@@ -658,25 +658,25 @@ namespace DuffelBagDeliveryBusiness
                     }
                     else if (Game.IsControlJustPressed(2, GTA.Control.Context))
                     {
-                        Prop[] pedqwe = World.GetNearbyProps(new Vector3(908.0344f, -3207.602f, -97.18794f), 10f, RequestModel(1840382115));
+                        Prop[] OfficeChairs = World.GetNearbyProps(new Vector3(908.0344f, -3207.602f, -97.18794f), 10f, RequestModel(1840382115));
 
-                        foreach (Prop Computer01 in pedqwe)
+                        foreach (Prop OfficeChair in OfficeChairs)
                         {
-                            Computer01.FreezePosition = true;
-                            Computer01.HasCollision = false;
+                            OfficeChair.FreezePosition = true;
+                            OfficeChair.HasCollision = false;
                             LoadDict("anim@amb@clubhouse@boss@male@");
                             LoadDict("anim@amb@clubhouse@boss@male@");
                             Wait(50);
                             Computer = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, 908.7344f, -3207.2603f, -97.5794f, 0f, 0f, 25.0961f, 2);
 
                             Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, Computer, LoadDict("anim@amb@clubhouse@boss@male@"), "exit", 1f, -1f, 3341, 16, 1148846080, 0);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Computer01, Computer, "exit_chair", LoadDict("anim@amb@clubhouse@boss@male@"), 1f, -1f, 0, 1148846080);
-                            Function.Call(Hash.FORCE_ENTITY_AI_AND_ANIMATION_UPDATE, Computer01);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, OfficeChair, Computer, "exit_chair", LoadDict("anim@amb@clubhouse@boss@male@"), 1f, -1f, 0, 1148846080);
+                            Function.Call(Hash.FORCE_ENTITY_AI_AND_ANIMATION_UPDATE, OfficeChair);
 
                             Wait(4000);
                             ComputerMenu.CloseAllMenus();
                             SourceMenuIsOpen = false;
-                            Computer01.HasCollision = true;
+                            OfficeChair.HasCollision = true;
                             IsAtComputer = false;
                             Game.Player.Character.Task.ClearAll();
                             Computerswitch = 0;
@@ -1096,23 +1096,23 @@ namespace DuffelBagDeliveryBusiness
                 case missionState.SmallBag1:
                     if (!StockIsFull)
                     {
-                        Prop[] pedqwe = World.GetNearbyProps(new Vector3(908.0344f, -3207.602f, -97.18794f), 10f, RequestModel(1840382115));
+                        Prop[] OfficeChairs = World.GetNearbyProps(new Vector3(908.0344f, -3207.602f, -97.18794f), 10f, RequestModel(1840382115));
 
-                        foreach (Prop Computer01 in pedqwe)
+                        foreach (Prop OfficeChair in OfficeChairs)
                         {
-                            Computer01.FreezePosition = false;
-                            Computer01.HasCollision = false;
+                            OfficeChair.FreezePosition = false;
+                            OfficeChair.HasCollision = false;
                             LoadDict("anim@amb@clubhouse@boss@male@");
                             LoadDict("anim@amb@clubhouse@boss@male@");
                             Wait(50);
                             Computer = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, 908.7344f, -3207.2603f, -97.5794f, 0f, 0f, 25.0961f, 2);
 
                             Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, Computer, LoadDict("anim@amb@clubhouse@boss@male@"), "exit", 1f, -1f, 3341, 16, 1148846080, 0);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Computer01, Computer, "exit_chair", LoadDict("anim@amb@clubhouse@boss@male@"), 1f, -1f, 0, 1148846080);
-                            Function.Call(Hash.FORCE_ENTITY_AI_AND_ANIMATION_UPDATE, Computer01);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, OfficeChair, Computer, "exit_chair", LoadDict("anim@amb@clubhouse@boss@male@"), 1f, -1f, 0, 1148846080);
+                            Function.Call(Hash.FORCE_ENTITY_AI_AND_ANIMATION_UPDATE, OfficeChair);
 
                             Wait(4000);
-                            Computer01.HasCollision = true;
+                            OfficeChair.HasCollision = true;
                             IsAtComputer = false;
                             SourceMenuIsOpen = false;
                             Game.Player.Character.Task.ClearAll();
@@ -1146,7 +1146,7 @@ namespace DuffelBagDeliveryBusiness
                             randommission = SmallBagMissions[randommission1.Next(SmallBagMissions.Count)];
                             // Random.Next(1, 5) gives values 1 to 4, so the SmallBagMissionStart5
                             // case is never picked by this call.
-                            SmallBagMissions_1 = randommission1.Next(1, 5);
+                            SmallBagMissionChoice = randommission1.Next(1, 5);
 
                             missionProgress = missionState.BusinessSetupDone;
                         }
@@ -1161,23 +1161,23 @@ namespace DuffelBagDeliveryBusiness
                     
                     // As with sourcing, the exit animation, teleport and mission choice all happen
                     // only when a chair prop is found within 10 units.
-                    Prop[] pedqwe3 = World.GetNearbyProps(new Vector3(908.0344f, -3207.602f, -97.18794f), 10f, RequestModel(1840382115));
+                    Prop[] OfficeChairs3 = World.GetNearbyProps(new Vector3(908.0344f, -3207.602f, -97.18794f), 10f, RequestModel(1840382115));
 
-                    foreach (Prop Computer01 in pedqwe3)
+                    foreach (Prop OfficeChair in OfficeChairs3)
                     {
-                        Computer01.FreezePosition = false;
-                        Computer01.HasCollision = false;
+                        OfficeChair.FreezePosition = false;
+                        OfficeChair.HasCollision = false;
                         LoadDict("anim@amb@clubhouse@boss@male@");
                         LoadDict("anim@amb@clubhouse@boss@male@");
                         Wait(50);
                         Computer = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, 908.7344f, -3207.2603f, -97.5794f, 0f, 0f, 25.0961f, 2);
 
                         Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, Computer, LoadDict("anim@amb@clubhouse@boss@male@"), "exit", 1f, -1f, 3341, 16, 1148846080, 0);
-                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, Computer01, Computer, "exit_chair", LoadDict("anim@amb@clubhouse@boss@male@"), 1f, -1f, 0, 1148846080);
-                        Function.Call(Hash.FORCE_ENTITY_AI_AND_ANIMATION_UPDATE, Computer01);
+                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, OfficeChair, Computer, "exit_chair", LoadDict("anim@amb@clubhouse@boss@male@"), 1f, -1f, 0, 1148846080);
+                        Function.Call(Hash.FORCE_ENTITY_AI_AND_ANIMATION_UPDATE, OfficeChair);
 
                         Wait(4000);
-                        Computer01.HasCollision = true;
+                        OfficeChair.HasCollision = true;
                         IsAtComputer = false;
                         SourceMenuIsOpen = false;
                         Game.Player.Character.Task.ClearAll();
@@ -1204,7 +1204,7 @@ namespace DuffelBagDeliveryBusiness
                         randomsellmission = SmallBagSellMissions[randommission1.Next(SmallBagSellMissions.Count)];
                         // Random.Next(1, 3) gives 1 or 2, so SellMissionStart3 is never picked by
                         // this call.
-                        SmallBagSellMissions_1 = randommission1.Next(1, 3);
+                        SmallBagSellMissionChoice = randommission1.Next(1, 3);
 
                         missionProgress = missionState.BusinessSetupDone;
                     }
@@ -1213,44 +1213,44 @@ namespace DuffelBagDeliveryBusiness
 
             // A nonzero value is turned into a SmallBagProgress start state and reset to 0
             // straight away, so a mission begins only once per choice.
-            switch (SmallBagMissions_1)
+            switch (SmallBagMissionChoice)
             {
                 case 1:
                     SmallBagProgress = SmallBagState.SmallBagMissionStart1;
-                    SmallBagMissions_1 = 0;
+                    SmallBagMissionChoice = 0;
                     break;
                 case 2:
                     SmallBagProgress = SmallBagState.SmallBagMissionStart2;
-                    SmallBagMissions_1 = 0;
+                    SmallBagMissionChoice = 0;
                     break;
                 case 3:
                     SmallBagProgress = SmallBagState.SmallBagMissionStart3;
-                    SmallBagMissions_1 = 0;
+                    SmallBagMissionChoice = 0;
                     break;
                 case 4:
                     SmallBagProgress = SmallBagState.SmallBagMissionStart4;
-                    SmallBagMissions_1 = 0;
+                    SmallBagMissionChoice = 0;
                     break;
                 case 5:
                     SmallBagProgress = SmallBagState.SmallBagMissionStart5;
-                    SmallBagMissions_1 = 0;
+                    SmallBagMissionChoice = 0;
                     break;
             }
 
             // Same one-shot handoff as for sourcing, but for sell missions.
-            switch (SmallBagSellMissions_1)
+            switch (SmallBagSellMissionChoice)
             {
                 case 1:
                     SmallBagProgress = SmallBagState.SellMissionStart1;
-                    SmallBagSellMissions_1 = 0;
+                    SmallBagSellMissionChoice = 0;
                     break;
                 case 2:
                     SmallBagProgress = SmallBagState.SellMissionStart2;
-                    SmallBagSellMissions_1 = 0;
+                    SmallBagSellMissionChoice = 0;
                     break;
                 case 3:
                     SmallBagProgress = SmallBagState.SellMissionStart3;
-                    SmallBagSellMissions_1 = 0;
+                    SmallBagSellMissionChoice = 0;
                     break;
             }
 
@@ -1296,8 +1296,8 @@ namespace DuffelBagDeliveryBusiness
                 case SmallBagState.SmallBagMission1_MR1:
                     // A new random bag position is chosen on every tick, but the pickup is created
                     // only once while DuffelBagSmall is null.
-                    Random Pos1 = new Random();
-                    randomlocation1_1 = BagPositions[Pos1.Next(BagPositions.Count)];
+                    Random rnd = new Random();
+                    randomlocation1_1 = BagPositions[rnd.Next(BagPositions.Count)];
 
                     if (DuffelBagSmall == null)
                     {
@@ -1307,33 +1307,33 @@ namespace DuffelBagDeliveryBusiness
                     // Seven cops are spawned on every tick of this stage. The stage advances only
                     // when pedList holds exactly 7, so any leftover entries keep it from
                     // advancing.
-                    Ped Comp1 = World.CreatePed(PedHash.Cop01SMY, new Vector3(437.5323f, -979.3171f, 30.68959f));
-                    if (Comp1 != null)
-                        pedList.Add(Comp1);
+                    Ped Cop1 = World.CreatePed(PedHash.Cop01SMY, new Vector3(437.5323f, -979.3171f, 30.68959f));
+                    if (Cop1 != null)
+                        pedList.Add(Cop1);
 
-                    Ped Comp2 = World.CreatePed(PedHash.Cop01SMY, new Vector3(441.4175f, -977.3868f, 30.68959f));
-                    if (Comp2 != null)
-                        pedList.Add(Comp2);
+                    Ped Cop2 = World.CreatePed(PedHash.Cop01SMY, new Vector3(441.4175f, -977.3868f, 30.68959f));
+                    if (Cop2 != null)
+                        pedList.Add(Cop2);
 
-                    Ped Comp3 = World.CreatePed(PedHash.Cop01SMY, new Vector3(450.4561f, -974.9725f, 30.68959f));
-                    if (Comp3 != null)
-                        pedList.Add(Comp3);
+                    Ped Cop3 = World.CreatePed(PedHash.Cop01SMY, new Vector3(450.4561f, -974.9725f, 30.68959f));
+                    if (Cop3 != null)
+                        pedList.Add(Cop3);
 
-                    Ped Comp4 = World.CreatePed(PedHash.Cop01SMY, new Vector3(457.6046f, -990.9769f, 30.68958f));
-                    if (Comp4 != null)
-                        pedList.Add(Comp4);
+                    Ped Cop4 = World.CreatePed(PedHash.Cop01SMY, new Vector3(457.6046f, -990.9769f, 30.68958f));
+                    if (Cop4 != null)
+                        pedList.Add(Cop4);
 
-                    Ped Comp5 = World.CreatePed(PedHash.Cop01SMY, new Vector3(438.6898f, -991.9312f, 30.6896f));
-                    if (Comp5 != null)
-                        pedList.Add(Comp5);
+                    Ped Cop5 = World.CreatePed(PedHash.Cop01SMY, new Vector3(438.6898f, -991.9312f, 30.6896f));
+                    if (Cop5 != null)
+                        pedList.Add(Cop5);
 
-                    Ped Comp6 = World.CreatePed(PedHash.Cop01SMY, new Vector3(463.7006f, -988.978f, 24.91492f));
-                    if (Comp6 != null)
-                        pedList.Add(Comp6);
+                    Ped Cop6 = World.CreatePed(PedHash.Cop01SMY, new Vector3(463.7006f, -988.978f, 24.91492f));
+                    if (Cop6 != null)
+                        pedList.Add(Cop6);
 
-                    Ped Comp7 = World.CreatePed(PedHash.Cop01SMY, new Vector3(464.4049f, -1008.46f, 25.56139f));
-                    if (Comp7 != null)
-                        pedList.Add(Comp7);
+                    Ped Cop7 = World.CreatePed(PedHash.Cop01SMY, new Vector3(464.4049f, -1008.46f, 25.56139f));
+                    if (Cop7 != null)
+                        pedList.Add(Cop7);
 
                     if (pedList.Count == 7)
                     {

@@ -165,8 +165,8 @@ namespace DuffelBagDeliveryBusiness
 
         int VoiceLineIndex = 0;
         
-        int SmallBagMissions_1 = 0;
-        int SmallBagSellMissions_1 = 0;
+        int SmallBagMissionChoice = 0;
+        int SmallBagSellMissionChoice = 0;
 
         int Introduction = 0;
 

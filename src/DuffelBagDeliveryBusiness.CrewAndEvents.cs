@@ -181,130 +181,125 @@ namespace DuffelBagDeliveryBusiness
         /// </summary>
         private void OnShutdown(object sender, EventArgs e)
         {
-            bool DeleteForScripthook = true;
-
-            if (DeleteForScripthook)
+            if (DixonsCar != null)
             {
-                if (DixonsCar != null)
-                {
-                    DixonsCar.Delete();
-                    DixonsCar = null;
-                }
-                if (BunkerDoorPart1 != null)
-                {
-                    BunkerDoorPart1.Delete();
-                }
-                if (BunkerDoorPart2 != null)
-                {
-                    BunkerDoorPart2.Delete();
-                }
-
-                if (DuffelBagDeliveryBag01 != null)
-                {
-                    DuffelBagDeliveryBag01.Delete();
-                    DuffelBagDeliveryBag01 = null;
-                }
-                if (DuffelBagDeliveryBag02 != null)
-                {
-                    DuffelBagDeliveryBag02.Delete();
-                    DuffelBagDeliveryBag02 = null;
-                }
-                if (DuffelBagDeliveryBag03 != null)
-                {
-                    DuffelBagDeliveryBag03.Delete();
-                    DuffelBagDeliveryBag03 = null;
-                }
-                if (DuffelBagDeliveryBag04 != null)
-                {
-                    DuffelBagDeliveryBag04.Delete();
-                    DuffelBagDeliveryBag04 = null;
-                }
-
-                if (SupplyCrate != null)
-                {
-                    SupplyCrate.Delete();
-                }
-                if (DeliveryVehicle01 != null)
-                {
-                    DeliveryVehicle01.Delete();
-                }
-                if (Caddy != null)
-                {
-                    Caddy.Delete();
-                }
-                if (Crate01 != null)
-                {
-                    Crate01.Delete();
-                }
-                if (Crate02 != null)
-                {
-                    Crate02.Delete();
-                }
-                if (Crate03 != null)
-                {
-                    Crate03.Delete();
-                }
-
-                if (DuffelBag01 != null)
-                {
-                    DuffelBag01.Delete();
-                }
-                if (DuffelBag02 != null)
-                {
-                    DuffelBag02.Delete();
-                }
-                if (DuffelBag03 != null)
-                {
-                    DuffelBag03.Delete();
-                }
-                if (DuffelBag04 != null)
-                {
-                    DuffelBag04.Delete();
-                }
-                if (DuffelBag05 != null)
-                {
-                    DuffelBag05.Delete();
-                }
-                if (missionBlip != null)
-                {
-                    missionBlip.Remove();
-                }
-                if (BunkerBlip != null)
-                {
-                    BunkerBlip.Remove();
-                }
-                if (Michael != null)
-                {
-                    Michael.Delete();
-                }
-                if (Franklin != null)
-                {
-                    Franklin.Delete();
-                }
-                if (Trevor != null)
-                {
-                    Trevor.Delete();
-                }
-                if (DuffelBagSmallBlip != null)
-                {
-                    DuffelBagSmallBlip.Remove();
-                }
-
-                // Scene state is restored after the objects are gone: enemies removed, scripted
-                // cameras destroyed, radar shown, player tasks cleared, and the camera handed back
-                // to gameplay.
-                RemoveEnemyPeds();
-                World.DestroyAllCameras();
-                Function.Call(Hash.DISPLAY_RADAR, true);
-                Game.Player.Character.Task.ClearAll();
-                // After DestroyAllCameras, setting null returns rendering to the gameplay camera
-                // so the view is not left on a destroyed camera.
-                World.RenderingCamera = null;
-                // This re-enables wanted music and stops the score so neither carries over after
-                // the script ends.
-                Function.Call(Hash.SET_AUDIO_FLAG, "WantedMusicDisabled", false);
-                Function.Call(Hash.TRIGGER_MUSIC_EVENT, "GTA_ONLINE_STOP_SCORE");
+                DixonsCar.Delete();
+                DixonsCar = null;
             }
+            if (BunkerDoorPart1 != null)
+            {
+                BunkerDoorPart1.Delete();
+            }
+            if (BunkerDoorPart2 != null)
+            {
+                BunkerDoorPart2.Delete();
+            }
+
+            if (DuffelBagDeliveryBag01 != null)
+            {
+                DuffelBagDeliveryBag01.Delete();
+                DuffelBagDeliveryBag01 = null;
+            }
+            if (DuffelBagDeliveryBag02 != null)
+            {
+                DuffelBagDeliveryBag02.Delete();
+                DuffelBagDeliveryBag02 = null;
+            }
+            if (DuffelBagDeliveryBag03 != null)
+            {
+                DuffelBagDeliveryBag03.Delete();
+                DuffelBagDeliveryBag03 = null;
+            }
+            if (DuffelBagDeliveryBag04 != null)
+            {
+                DuffelBagDeliveryBag04.Delete();
+                DuffelBagDeliveryBag04 = null;
+            }
+
+            if (SupplyCrate != null)
+            {
+                SupplyCrate.Delete();
+            }
+            if (DeliveryVehicle01 != null)
+            {
+                DeliveryVehicle01.Delete();
+            }
+            if (Caddy != null)
+            {
+                Caddy.Delete();
+            }
+            if (Crate01 != null)
+            {
+                Crate01.Delete();
+            }
+            if (Crate02 != null)
+            {
+                Crate02.Delete();
+            }
+            if (Crate03 != null)
+            {
+                Crate03.Delete();
+            }
+
+            if (DuffelBag01 != null)
+            {
+                DuffelBag01.Delete();
+            }
+            if (DuffelBag02 != null)
+            {
+                DuffelBag02.Delete();
+            }
+            if (DuffelBag03 != null)
+            {
+                DuffelBag03.Delete();
+            }
+            if (DuffelBag04 != null)
+            {
+                DuffelBag04.Delete();
+            }
+            if (DuffelBag05 != null)
+            {
+                DuffelBag05.Delete();
+            }
+            if (missionBlip != null)
+            {
+                missionBlip.Remove();
+            }
+            if (BunkerBlip != null)
+            {
+                BunkerBlip.Remove();
+            }
+            if (Michael != null)
+            {
+                Michael.Delete();
+            }
+            if (Franklin != null)
+            {
+                Franklin.Delete();
+            }
+            if (Trevor != null)
+            {
+                Trevor.Delete();
+            }
+            if (DuffelBagSmallBlip != null)
+            {
+                DuffelBagSmallBlip.Remove();
+            }
+
+            // Scene state is restored after the objects are gone: enemies removed, scripted
+            // cameras destroyed, radar shown, player tasks cleared, and the camera handed back
+            // to gameplay.
+            RemoveEnemyPeds();
+            World.DestroyAllCameras();
+            Function.Call(Hash.DISPLAY_RADAR, true);
+            Game.Player.Character.Task.ClearAll();
+            // After DestroyAllCameras, setting null returns rendering to the gameplay camera
+            // so the view is not left on a destroyed camera.
+            World.RenderingCamera = null;
+            // This re-enables wanted music and stops the score so neither carries over after
+            // the script ends.
+            Function.Call(Hash.SET_AUDIO_FLAG, "WantedMusicDisabled", false);
+            Function.Call(Hash.TRIGGER_MUSIC_EVENT, "GTA_ONLINE_STOP_SCORE");
         }
         void onKeyDown(object sender, KeyEventArgs e)
         {

@@ -24,8 +24,7 @@ namespace DuffelBagDeliveryBusiness
                 _heading += 360;
             }
             var rad = _heading * Math.PI / 180;
-            var fwdVector = new Vector3((float)Math.Cos(rad), (float)Math.Sin(rad), 0);
-            return fwdVector;
+            return new Vector3((float)Math.Cos(rad), (float)Math.Sin(rad), 0);
         }
         private static void DriverSpeed(Ped p, Vehicle v)
         {
@@ -67,7 +66,6 @@ namespace DuffelBagDeliveryBusiness
             OutputArgument outPos = new OutputArgument(), flags = new OutputArgument();
             if (Function.Call<bool>(Hash.GET_VEHICLE_NODE_PROPERTIES, pos.X, pos.Y, pos.Z, outPos, flags))
             {
-                var v = outPos.GetResult<int>();
                 var flag = flags.GetResult<int>();
                 retSpeed = 8f;
                 // Flags are visited in enum value order and each match overwrites retSpeed, so the
@@ -76,8 +74,7 @@ namespace DuffelBagDeliveryBusiness
                 foreach (int i in Enum.GetValues(typeof(PathnodeFlags)).Cast<int>())
                     if ((i & flag) != 0)
                     {
-                        var bitfield = (PathnodeFlags)i;
-                        switch (bitfield)
+                        switch ((PathnodeFlags)i)
                         {
                             case PathnodeFlags.Two: retSpeed = 16.0f; break;
                             case PathnodeFlags.Freeway: retSpeed = 35.0f; break;
